@@ -85,7 +85,7 @@ public class Plateformer : Character {
 
 
         transform.position = GameSystem.startPoint.transform.position;
-        GameSystem.Repop();
+        ((GameSystem)FindObjectOfType(typeof(GameSystem))).StartCoroutine(GameSystem.Repop());
         LooseCollectible();
     }
 

@@ -150,6 +150,7 @@ public class Mastermind : Character {
             default:
                 break;
         }
+        direct.Normalize();
 
         Debug.DrawRay(transform.position, direct, Color.green);
 

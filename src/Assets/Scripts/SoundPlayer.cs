@@ -134,7 +134,7 @@ public class SoundPlayer : MonoBehaviour {
 		newAudio.volume = vol; 
 		newAudio.Play();
 		
-		return (newAudio as AudioSource);
+		return newAudio;
 	}	
 
 	public void playSound(int index){

@@ -16,9 +16,9 @@ public class SpinningAnchor : MonoBehaviour {
 		t.parent = transform;
 		t.localPosition = new Vector3(0, 0, 0);
 		m_anchorChildren.Add (t);
-		float angleStep = 360.0f/(float)m_anchorChildren.Count;
+		float angleStep = 360.0f/m_anchorChildren.Count;
 		for (int i=0; i<m_anchorChildren.Count; i++) {
-			iTween.RotateTo(m_anchorChildren[i].gameObject, new Vector3(0, 0, angleStep*(float)i), 0.75f);
+			iTween.RotateTo(m_anchorChildren[i].gameObject, new Vector3(0, 0, angleStep*i), 0.75f);
 		}
 	}
 	

@@ -10,16 +10,16 @@ public class Controls : MonoBehaviour {
 
     private CharacterState characterState;
 	public delegate void MonPetitTest();
-	public static MonPetitTest monEventLol;
+	public static MonPetitTest testEvent;
 	
     void Start()
     {
         characterState = CharacterState.normal;
         animator = GetComponent<Animator>();
-		monEventLol += UneVoidLol;
+		testEvent += LogTestEvent;
     }
 
-	void UneVoidLol(){
+	void LogTestEvent(){
 		Debug.Log("prout");
 	}
     void Update()
@@ -71,7 +71,7 @@ public class Controls : MonoBehaviour {
     void OnCollisionEnter2D(Collision2D collision)
     {
         Debug.Log("enter collision");
-		monEventLol();
+		testEvent();
         characterState = CharacterState.normal;
     }
 
